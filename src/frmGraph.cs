@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
 {
     public class frmGraph : Form
     {
-        private IContainer components;
+        private IContainer components = null;
         private PlotterDisplayEx display;
         private GroupBox groupBox1;
         private Label label2;
